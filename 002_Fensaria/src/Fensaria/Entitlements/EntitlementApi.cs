@@ -4,12 +4,11 @@ using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using CommonManagedRes;
+using Fensaria.Properties;
 using Flurl;
 using KnowmiaCommon;
-using Knowmia.UWP.Model;
 using Newtonsoft.Json;
-using PluginCommon.Utils;
+using OutputUtils;
 using TechSmith.ExtensibilityFramework.Plugins;
 
 namespace Fensaria.Entitlements
@@ -190,7 +189,7 @@ namespace Fensaria.Entitlements
                 throw new UnauthorizedAccessException();
             }
 
-            throw new HttpRequestException(string.Format(CultureInfo.InvariantCulture, PluginResources.Knowmia_ErrorRetrievingLocation, responseMessage?.StatusCode));
+            throw new HttpRequestException(string.Format(CultureInfo.InvariantCulture, Resources.ErrorRetrievingLocation, responseMessage?.StatusCode));
         }
     }
 }

@@ -5,7 +5,7 @@ using Flurl;
 using Fensaria.APIClients.PresentationApi;
 using Fensaria.Exceptions;
 using Knowmia.Verification;
-using OutputWebUtils;
+using OutputUtils;
 using TechSmith.CloudServices.Api.Clients.Upload;
 using TechSmith.ExtensibilityFramework.Plugins;
 using TechSmith.ExtensibilityFramework.Plugins.Output;
