@@ -1,6 +1,9 @@
 namespace Fensaria.Windows
 {
+    using System.Collections.Generic;
     using System.Windows;
+    using System.Windows.Controls;
+    using Fensaria.Entitlements;
 
     /// <summary>
     /// Interaction logic for ShareSettingsWindow.xaml
@@ -9,9 +12,31 @@ namespace Fensaria.Windows
     {
         public const int DescriptionCharLimit = 5000, TitleCharLimit = 250;
 
-        public ShareSettingsWindow()
+        public ShareSettingsWindow(IEnumerable<Location> destinations, Location previousDestination)
         {
             InitializeComponent();
+            DescriptionBox.MaxLength = DescriptionCharLimit;
+            DestinationBox.ItemsSource = destinations;
+            DestinationBox.SelectedItem = previousDestination;
+            OnDestinationChanged(DestinationBox, null);
+        }
+
+        public Location SelectedDestination => (Location)DestinationBox.SelectedItem;
+
+        public string Description => DescriptionBox.Text;
+
+        /// <summary>
+        /// Sharing needs a destination; the hint shows until one is chosen.
+        /// </summary>
+        private void OnDestinationChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ShareButton.IsEnabled = SelectedDestination != null;
+            SelectDestination.Visibility = ShareButton.IsEnabled ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        private void OnShareButtonClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
         }
 
         /// <summary>
