@@ -62,6 +62,8 @@ namespace StandInServer
                         response.StatusCode = answer == null ? 401 : answer.Type == JTokenType.Null ? 404 : 200;
                         var body = Encoding.UTF8.GetBytes(answer?.ToString() ?? "");
                         response.ContentType = "application/json";
+                        response.ContentLength64 = body.Length;
+                        response.KeepAlive = false;
                         response.OutputStream.Write(body, 0, body.Length);
                     }
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Newtonsoft.Json.Linq;
 
@@ -14,7 +15,7 @@ namespace KnowmiaCommon
 
         private static string Read(string environment, string name)
         {
-            var path = Path.Combine(Path.GetDirectoryName(typeof(Endpoints).Assembly.Location), "Endpoints.json");
+            var path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Endpoints).Assembly.CodeBase).LocalPath), "Endpoints.json");
             return (string)JObject.Parse(File.ReadAllText(path))[environment]?[name]
                 ?? throw new InvalidDataException($"{path} has no {name} for the environment '{environment}'.");
         }
