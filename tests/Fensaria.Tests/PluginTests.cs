@@ -22,21 +22,27 @@ using Xunit;
 
 namespace Fensaria.Tests
 {
-    public sealed class PluginTests : IDisposable, IOutputListener
+    public sealed class PluginTests : IOutputListener
     {
         private const string Token = "test-token";
         private static readonly string BaseUrl = Endpoints.GetEntitlementBaseUrl("local");
-        private readonly Server _server = new Server(BaseUrl, Token);
+        private static readonly Server SharedServer = StartServer();
         private readonly List<int> _progress = new List<int>();
 
-        public PluginTests() => _server.Start();
+        // One server for the whole run, so no client reuses a connection to a closed one.
+        public PluginTests() => SharedServer.Entitlements.Clear();
 
-        public void Dispose() => _server.Dispose();
+        private static Server StartServer()
+        {
+            var server = new Server(BaseUrl, Token);
+            server.Start();
+            return server;
+        }
 
         void IOutputListener.ReportOutputProgress(int percent, int secondsRemaining) => _progress.Add(percent);
 
         private void Grant(string product, DateTime? expiration) =>
-            _server.Entitlements.Add(new JObject { ["product"] = product, ["expires"] = expiration != null, ["expirationDate"] = expiration });
+            SharedServer.Entitlements.Add(new JObject { ["product"] = product, ["expires"] = expiration != null, ["expirationDate"] = expiration });
 
         private FensariaPlugin StartPlugin(string token = Token) =>
             new FensariaPlugin("local", "camtasiastudio", "1.0", new OAuthAuthenticationInfo { AccessToken = token }, this);
