@@ -14,7 +14,8 @@ namespace OutputUtils
         static bool _shouldRetry;
         static string _errorTitle;
         static string _errorBody;
-        static int _masterThreadId = -1;
+        static int _masterRequestId = -1;
+        static int _lastRequestId;
         static readonly object ThreadLock = new object();
 
         public static void SetErrorText(string title, string body)
@@ -32,6 +33,7 @@ namespace OutputUtils
             Func<Task<HttpResponseMessage>> request,
             CancellationToken cancelToken)
         {
+            var requestId = Interlocked.Increment(ref _lastRequestId);
             for (int i = 0; i < MaxRetries; ++i)
             {
                 var isLastTry = i == MaxRetries - 1;
@@ -40,11 +42,11 @@ namespace OutputUtils
                 {
                     var response = await request().ConfigureAwait(false);
 
-                    // The thread that owned the prompt releases ownership once one of its requests
-                    // succeeds, so a later failure can show the box again.
-                    if (_masterThreadId == Environment.CurrentManagedThreadId)
+                    // The request that owned the prompt releases ownership once it succeeds, so a
+                    // later failure can show the box again.
+                    if (_masterRequestId == requestId)
                     {
-                        _masterThreadId = -1;
+                        _masterRequestId = -1;
                     }
 
                     return response;
@@ -88,7 +90,7 @@ namespace OutputUtils
 
                 if (isLastTry)
                 {
-                    ShowOrWaitForErrorMessageBox();
+                    ShowOrWaitForErrorMessageBox(requestId);
 
                     if (_shouldRetry)
                     {
@@ -98,6 +100,11 @@ namespace OutputUtils
                     }
                     else
                     {
+                        // A decline releases ownership too, so the next failure asks again.
+                        if (_masterRequestId == requestId)
+                        {
+                            _masterRequestId = -1;
+                        }
                         return null;
                     }
                 }
@@ -107,16 +114,16 @@ namespace OutputUtils
         }
 
         /// <summary>
-        /// Only the owning thread, or the first to arrive when none owns it, shows the box; other
-        /// threads block on the lock and then reuse the shared answer.
+        /// Only the owning request, or the first to arrive when none owns it, shows the box; other
+        /// requests block on the lock and then reuse the shared answer.
         /// </summary>
-        static void ShowOrWaitForErrorMessageBox()
+        static void ShowOrWaitForErrorMessageBox(int requestId)
         {
             lock (ThreadLock)
             {
-                if (_masterThreadId == -1 || _masterThreadId == Environment.CurrentManagedThreadId)
+                if (_masterRequestId == -1 || _masterRequestId == requestId)
                 {
-                    _masterThreadId = Environment.CurrentManagedThreadId;
+                    _masterRequestId = requestId;
 
                     _shouldRetry = MessageBox.Show(
                         _errorBody,
